@@ -1,0 +1,18 @@
+// The part that Silverlight's build generates from App.xaml.
+namespace GuitarTunerWidget
+{
+    public partial class App : System.Windows.Application
+    {
+        private bool _contentLoaded;
+
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+            _contentLoaded = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/GuitarTunerWidget;component/App.xaml", System.UriKind.Relative));
+        }
+    }
+}
