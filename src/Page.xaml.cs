@@ -197,7 +197,7 @@ namespace GuitarTunerWidget
 
         private void buttonShare_Click(object sender, RoutedEventArgs e)
         {
-
+            System.Windows.Browser.HtmlPage.Window.Navigate(new Uri("mailto:?subject=Guitar%20Tuner&body=http://tuner.example/2971"), "_self");
         }
     }
 }

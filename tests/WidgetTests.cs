@@ -116,7 +116,8 @@ namespace GuitarTunerWidget.Tests
 
         [Theory]
         [InlineData("buttonVisit", "Navigate http://tuner.example/2971 _blank")]
-        public void ButtonsOpenTheTunersPage(string button, string call)
+        [InlineData("buttonShare", "Navigate mailto:?subject=Guitar%20Tuner&body=http://tuner.example/2971 _self")]
+        public void ButtonsHandOnTheTunersPage(string button, string call)
         {
             ((ButtonBase)this.page.FindName(button)).RaiseClick();
             Assert.Equal(call, HtmlPage.Window.LastCall);
