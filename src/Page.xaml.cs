@@ -180,10 +180,9 @@ namespace GuitarTunerWidget
 
         private void check6d_Click(object sender, RoutedEventArgs e)
         {
-            var isChecked = this.check6d.IsChecked;
             // IsChecked is a nullable bool; only an explicit true selects the drop-D file, and
             // null counts as unchecked.
-            if (isChecked.GetValueOrDefault() && isChecked.HasValue)
+            if (this.check6d.IsChecked == true)
             {
                 // Only the sixth-string element changes source, so its pairing in the dictionary
                 // stays valid.
